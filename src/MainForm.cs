@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+namespace PhotoInfo
+{
+    public class MainForm : System.Windows.Forms.Form
+    {
+        //リストの列
+        public class ColumnInfo
+        {
+            public string Header;
+            public int Width;
+            public ListViewItemComparer.SortKind Kind;
+            public bool nh;
+
+            public ColumnInfo(string header, int width, ListViewItemComparer.SortKind kind, bool shown)
+            {
+                Header = header;
+                Width = width;
+                Kind = kind;
+                nh = shown;
+            }
+        }
+
+        //右クリック項目
+        public class CommandItem
+        {
+            public string Text;
+            public Keys nq;
+            public EventHandler Run;
+
+            public CommandItem(string text, Keys key, EventHandler run)
+            {
+                Text = text;
+                nq = key;
+                Run = run;
+            }
+        }
+
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.SplitContainer splitContainer;
+        private System.Windows.Forms.ListView listView;
+        private System.Windows.Forms.PictureBox pictureBox;
+        private System.Windows.Forms.FlowLayoutPanel thumbnailPanel;
+        private System.Windows.Forms.ContextMenuStrip contextMenu;
+        private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
+
+        public ColumnInfo[] bt = new ColumnInfo[] {
+            new ColumnInfo("No", 50, ListViewItemComparer.SortKind.Integer, true),
+            new ColumnInfo("ファイル名", 160, ListViewItemComparer.SortKind.Text, true),
+            new ColumnInfo("フォルダ", 200, ListViewItemComparer.SortKind.Text, true),
+            new ColumnInfo("ファイルサイズ", 100, ListViewItemComparer.SortKind.Integer, true),
+            new ColumnInfo("更新日時", 140, ListViewItemComparer.SortKind.Date, true),
+            new ColumnInfo("幅", 60, ListViewItemComparer.SortKind.Integer, false),
+            new ColumnInfo("高さ", 60, ListViewItemComparer.SortKind.Integer, false),
+            new ColumnInfo("画素数", 90, ListViewItemComparer.SortKind.Integer, false),
+            new ColumnInfo("撮影日時", 140, ListViewItemComparer.SortKind.Date, false),
+            new ColumnInfo("メーカー", 100, ListViewItemComparer.SortKind.Text, false),
+            new ColumnInfo("機種", 100, ListViewItemComparer.SortKind.Text, false),
+            new ColumnInfo("シャッター速度", 100, ListViewItemComparer.SortKind.Fraction, false),
+            new ColumnInfo("ISO感度", 70, ListViewItemComparer.SortKind.Integer, false),
+            new ColumnInfo("縦横", 60, ListViewItemComparer.SortKind.Text, false),
+            new ColumnInfo("回転", 60, ListViewItemComparer.SortKind.Text, false)
+        };
+        public Keys[] cc;
+        public CommandItem[] ck;
+        public List<CommandItem> cj = new List<CommandItem>();
+
+        //設定ファイル(プログラムと同じフォルダ)
+        public static string SettingsFile = Path.Combine(Application.StartupPath, "PhotoInfo.ini");
+        public ConfigForm configForm = new ConfigForm();
+        public ProgressForm progressForm = new ProgressForm();
+        private ListViewItemComparer comparer;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        //コントローラの初期化を行うメソッドです。
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            splitContainer = new System.Windows.Forms.SplitContainer();
+            listView = new System.Windows.Forms.ListView();
+            pictureBox = new System.Windows.Forms.PictureBox();
+            thumbnailPanel = new System.Windows.Forms.FlowLayoutPanel();
+            contextMenu = new System.Windows.Forms.ContextMenuStrip(components);
+            folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
+            splitContainer.Panel1.SuspendLayout();
+            splitContainer.Panel2.SuspendLayout();
+            splitContainer.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(pictureBox)).BeginInit();
+            SuspendLayout();
+            // 
+            // splitContainer
+            // 
+            splitContainer.ContextMenuStrip = contextMenu;
+            splitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
+            splitContainer.Location = new System.Drawing.Point(0, 0);
+            splitContainer.Name = "splitContainer";
+            splitContainer.Panel1.Controls.Add(listView);
+            splitContainer.Panel2.Controls.Add(pictureBox);
+            splitContainer.Panel2.Controls.Add(thumbnailPanel);
+            splitContainer.Size = new System.Drawing.Size(1000, 650);
+            splitContainer.SplitterDistance = 520;
+            splitContainer.TabIndex = 0;
+            // 
+            // listView
+            // 
+            listView.ContextMenuStrip = contextMenu;
+            listView.Dock = System.Windows.Forms.DockStyle.Fill;
+            listView.FullRowSelect = true;
+            listView.HideSelection = false;
+            listView.Name = "listView";
+            listView.TabIndex = 0;
+            listView.UseCompatibleStateImageBehavior = false;
+            listView.View = System.Windows.Forms.View.Details;
+            // 
+            // pictureBox
+            // 
+            pictureBox.ContextMenuStrip = contextMenu;
+            pictureBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            pictureBox.Name = "pictureBox";
+            pictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            pictureBox.TabStop = false;
+            // 
+            // thumbnailPanel
+            // 
+            thumbnailPanel.ContextMenuStrip = contextMenu;
+            thumbnailPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            thumbnailPanel.Height = 100;
+            thumbnailPanel.Name = "thumbnailPanel";
+            thumbnailPanel.WrapContents = false;
+            // 
+            // contextMenu
+            // 
+            contextMenu.Name = "contextMenu";
+            // 
+            // MainForm
+            // 
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            ClientSize = new System.Drawing.Size(1000, 650);
+            ContextMenuStrip = contextMenu;
+            Controls.Add(splitContainer);
+            KeyPreview = true;
+            Name = "MainForm";
+            Text = "PhotoInfo";
+            KeyDown += new System.Windows.Forms.KeyEventHandler(MainForm_KeyDown);
+            splitContainer.Panel1.ResumeLayout(false);
+            splitContainer.Panel2.ResumeLayout(false);
+            splitContainer.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(pictureBox)).EndInit();
+            ResumeLayout(false);
+        }
+
+        public MainForm()
+        {
+            InitializeComponent();
+            configForm.Settings = this;
+            progressForm.Settings = this;
+            //設定の初期値はダイアログの値
+            configForm.SavedThumbnailsBefore = (int)configForm.ThumbnailsBefore.Value;
+            configForm.SavedThumbnailsAfter = (int)configForm.ThumbnailsAfter.Value;
+            configForm.SavedMainCacheCount = (int)configForm.MainCacheCount.Value;
+            configForm.SavedThumbnailCacheCount = (int)configForm.ThumbnailCacheCount.Value;
+            configForm.SavedIncludeSubFolders = configForm.IncludeSubFolders.Checked;
+
+            //右クリック項目に割り当てられるキー(A～Z, 0～9)
+            List<Keys> keys = new List<Keys>();
+            for (char c = 'A'; c <= 'Z'; c++)
+            {
+                keys.Add((Keys)c);
+            }
+            for (char c = '0'; c <= '9'; c++)
+            {
+                keys.Add((Keys)c);
+            }
+            cc = keys.ToArray();
+            ck = new CommandItem[] {
+                new CommandItem("フォルダを開く", Keys.O, openFolderItem_Click),
+                new CommandItem("表示する列の選択", Keys.L, null),
+                new CommandItem("設定", Keys.S, null),
+                new CommandItem("移動先の登録", Keys.M, null),
+                new CommandItem("コピー先の登録", Keys.C, null)
+            };
+            UpdateColumns();
+            UpdateMenu();
+        }
+
+        //キーの表示名("A", "1"など)
+        public string fq(Keys key)
+        {
+            return ((char)key).ToString();
+        }
+
+        //右クリックメニューを作り直す
+        private void UpdateMenu()
+        {
+            contextMenu.Items.Clear();
+            foreach (CommandItem item in ck)
+            {
+                AddMenuItem(item);
+            }
+            if (cj.Count > 0)
+            {
+                contextMenu.Items.Add(new ToolStripSeparator());
+            }
+            foreach (CommandItem item in cj)
+            {
+                AddMenuItem(item);
+            }
+        }
+
+        private void AddMenuItem(CommandItem item)
+        {
+            ToolStripMenuItem menuItem = new ToolStripMenuItem(item.Text);
+            menuItem.ShortcutKeyDisplayString = fq(item.nq);
+            menuItem.Tag = item;
+            menuItem.Click += new EventHandler(menuItem_Click);
+            contextMenu.Items.Add(menuItem);
+        }
+
+        private void menuItem_Click(object sender, EventArgs e)
+        {
+            CommandItem item = (CommandItem)((ToolStripItem)sender).Tag;
+            item.Run(this, e);
+        }
+
+        //右クリック項目のキーが押されたらその項目を実行
+        private void MainForm_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Modifiers != Keys.None)
+            {
+                return;
+            }
+            List<CommandItem> items = new List<CommandItem>(ck);
+            items.AddRange(cj);
+            foreach (CommandItem item in items)
+            {
+                if (item.nq == e.KeyCode)
+                {
+                    e.SuppressKeyPress = true;
+                    item.Run(this, e);
+                    return;
+                }
+            }
+        }
+
+        //表示する列を設定し直す
+        private void UpdateColumns()
+        {
+            listView.BeginUpdate();
+            listView.Columns.Clear();
+            List<ListViewItemComparer.SortKind> kinds = new List<ListViewItemComparer.SortKind>();
+            foreach (ColumnInfo column in bt)
+            {
+                if (column.nh)
+                {
+                    listView.Columns.Add(column.Header, column.Width);
+                    kinds.Add(column.Kind);
+                }
+            }
+            foreach (ListViewItem item in listView.Items)
+            {
+                SetSubItems(item);
+            }
+            comparer = new ListViewItemComparer(kinds.Count);
+            comparer.ColumnSortKinds = kinds.ToArray();
+            listView.ListViewItemSorter = comparer;
+            listView.EndUpdate();
+        }
+
+        //表示する列の値を項目に設定
+        private void SetSubItems(ListViewItem item)
+        {
+            string[] values = (string[])item.Tag;
+            item.Text = values[0];
+            while (item.SubItems.Count > 1)
+            {
+                item.SubItems.RemoveAt(1);
+            }
+            for (int i = 1; i < bt.Length; i++)
+            {
+                if (bt[i].nh)
+                {
+                    item.SubItems.Add(values[i] ?? "");
+                }
+            }
+        }
+
+        //進捗ダイアログを表示
+        private void ShowProgress(int stage, int count)
+        {
+            progressForm.Hide();
+            progressForm.Stage = stage;
+            progressForm.progressBar.Maximum = count;
+            progressForm.progressBar.Value = 0;
+            progressForm.Show(this);
+        }
+
+        //進捗を表示し、中止されたかを返す
+        private bool StepProgress(int index, string file)
+        {
+            progressForm.statusLabel.Text = file;
+            progressForm.progressBar.Value = index;
+            Application.DoEvents();
+            return progressForm.Cancelled;
+        }
+
+        private void openFolderItem_Click(object sender, EventArgs e)
+        {
+            if (folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                OpenFolder(folderBrowserDialog.SelectedPath);
+            }
+        }
+
+        //フォルダの画像ファイルを読み込む
+        public void OpenFolder(string folder)
+        {
+            //ファイル名の取得
+            ShowProgress(0, 1);
+            progressForm.statusLabel.Text = folder;
+            List<string> files = DirectoryScanner.GetFiles(folder, configForm.SavedIncludeSubFolders);
+            if (files == null)
+            {
+                progressForm.Hide();
+                return;
+            }
+            //ファイル情報の取得
+            ShowProgress(1, files.Count);
+            List<ListViewItem> items = new List<ListViewItem>();
+            for (int i = 0; i < files.Count; i++)
+            {
+                if (StepProgress(i, files[i]))
+                {
+                    break;
+                }
+                FileInfo info = new FileInfo(files[i]);
+                string[] values = new string[bt.Length];
+                values[0] = (i + 1).ToString();
+                values[1] = info.Name;
+                values[2] = info.DirectoryName;
+                values[3] = info.Length.ToString("#,0");
+                values[4] = info.LastWriteTime.ToString("yyyy/MM/dd HH:mm:ss");
+                ListViewItem item = new ListViewItem();
+                item.Tag = values;
+                SetSubItems(item);
+                items.Add(item);
+            }
+            progressForm.Hide();
+            listView.Items.Clear();
+            listView.Items.AddRange(items.ToArray());
+        }
+    }
+}
