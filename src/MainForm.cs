@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 namespace PhotoInfo
 {
@@ -69,6 +72,7 @@ namespace PhotoInfo
 
         //設定ファイル(プログラムと同じフォルダ)
         public static string SettingsFile = Path.Combine(Application.StartupPath, "PhotoInfo.ini");
+        public ColumnSelectionForm columnSelectionForm = new ColumnSelectionForm();
         public ConfigForm configForm = new ConfigForm();
         public ProgressForm progressForm = new ProgressForm();
         private ListViewItemComparer comparer;
@@ -119,6 +123,7 @@ namespace PhotoInfo
             listView.TabIndex = 0;
             listView.UseCompatibleStateImageBehavior = false;
             listView.View = System.Windows.Forms.View.Details;
+            listView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(listView_ColumnClick);
             // 
             // pictureBox
             // 
@@ -160,6 +165,7 @@ namespace PhotoInfo
         public MainForm()
         {
             InitializeComponent();
+            columnSelectionForm.Settings = this;
             configForm.Settings = this;
             progressForm.Settings = this;
             //設定の初期値はダイアログの値
@@ -182,7 +188,7 @@ namespace PhotoInfo
             cc = keys.ToArray();
             ck = new CommandItem[] {
                 new CommandItem("フォルダを開く", Keys.O, openFolderItem_Click),
-                new CommandItem("表示する列の選択", Keys.L, null),
+                new CommandItem("表示する列の選択", Keys.L, columnSelectionItem_Click),
                 new CommandItem("設定", Keys.S, null),
                 new CommandItem("移動先の登録", Keys.M, null),
                 new CommandItem("コピー先の登録", Keys.C, null)
@@ -355,6 +361,122 @@ namespace PhotoInfo
             progressForm.Hide();
             listView.Items.Clear();
             listView.Items.AddRange(items.ToArray());
+            if (!progressForm.Cancelled)
+            {
+                ReadImageInfo();
+            }
+        }
+
+        private void columnSelectionItem_Click(object sender, EventArgs e)
+        {
+            columnSelectionForm.ShowDialog(this);
+            if (columnSelectionForm.Accepted)
+            {
+                UpdateColumns();
+                ReadImageInfo();
+            }
+        }
+
+        //列のクリックでその列を並べ替える
+        private void listView_ColumnClick(object sender, ColumnClickEventArgs e)
+        {
+            comparer.ColumnIndex = e.Column;
+            comparer.SortColumn = e.Column;
+            listView.Sort();
+        }
+
+        //画像情報が未取得の項目を読み込む(画像情報の列が表示されているときのみ)
+        private void ReadImageInfo()
+        {
+            bool shown = false;
+            for (int i = 5; i < bt.Length; i++)
+            {
+                shown |= bt[i].nh;
+            }
+            List<ListViewItem> items = new List<ListViewItem>();
+            foreach (ListViewItem item in listView.Items)
+            {
+                if (shown && ((string[])item.Tag)[5] == null)
+                {
+                    items.Add(item);
+                }
+            }
+            if (items.Count == 0)
+            {
+                return;
+            }
+            ShowProgress(2, items.Count);
+            for (int i = 0; i < items.Count; i++)
+            {
+                string[] values = (string[])items[i].Tag;
+                string path = Path.Combine(values[2], values[1]);
+                if (StepProgress(i, path))
+                {
+                    break;
+                }
+                ReadImageValues(path, values);
+                SetSubItems(items[i]);
+            }
+            progressForm.Hide();
+        }
+
+        //画像情報(幅～回転)を取得
+        private static void ReadImageValues(string path, string[] values)
+        {
+            for (int i = 5; i < values.Length; i++)
+            {
+                values[i] = "";
+            }
+            try
+            {
+                using (Image image = Image.FromFile(path))
+                {
+                    values[5] = image.Width.ToString();
+                    values[6] = image.Height.ToString();
+                    values[7] = (image.Width * image.Height).ToString("#,0");
+                    DateTime taken;
+                    if (DateTime.TryParseExact(ExifText(image, 0x9003), "yyyy:MM:dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out taken))
+                    {
+                        values[8] = taken.ToString("yyyy/MM/dd HH:mm:ss");
+                    }
+                    values[9] = ExifText(image, 0x010F);
+                    values[10] = ExifText(image, 0x0110);
+                    byte[] exposure = Exif(image, 0x829A);
+                    if (exposure != null)
+                    {
+                        uint numerator = BitConverter.ToUInt32(exposure, 0);
+                        uint denominator = BitConverter.ToUInt32(exposure, 4);
+                        values[11] = (denominator == 1) ? numerator.ToString() : numerator + "/" + denominator;
+                    }
+                    byte[] iso = Exif(image, 0x8827);
+                    if (iso != null)
+                    {
+                        values[12] = BitConverter.ToUInt16(iso, 0).ToString();
+                    }
+                    byte[] orientation = Exif(image, 0x0112);
+                    int turn = (orientation == null) ? 0 : BitConverter.ToUInt16(orientation, 0);
+                    string[] rotations = { "", "なし", "", "180°", "", "", "右90°", "", "左90°" };
+                    values[14] = (turn < rotations.Length) ? rotations[turn] : "";
+                    bool sideways = (turn == 6 || turn == 8);
+                    values[13] = ((sideways ? image.Width : image.Height) > (sideways ? image.Height : image.Width)) ? "縦長" : "横長";
+                }
+            }
+            catch (OutOfMemoryException)
+            {
+                //画像でないファイルは空のまま
+            }
+        }
+
+        //Exif情報の値(無ければnull)
+        private static byte[] Exif(Image image, int id)
+        {
+            return (Array.IndexOf(image.PropertyIdList, id) >= 0) ? image.GetPropertyItem(id).Value : null;
+        }
+
+        private static string ExifText(Image image, int id)
+        {
+            byte[] value = Exif(image, id);
+            return (value == null) ? "" : Encoding.ASCII.GetString(value).TrimEnd('\0');
         }
     }
 }

@@ -8,6 +8,15 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 namespace PhotoInfo.Tests
 {
+    //キーを押せるメインフォーム
+    class TestForm : MainForm
+    {
+        public void Press(Keys key)
+        {
+            OnKeyDown(new KeyEventArgs(key));
+        }
+    }
+
     //テスト用のフォルダとメインフォーム
     static class TestData
     {
@@ -28,12 +37,38 @@ namespace PhotoInfo.Tests
             return path;
         }
 
-        public static MainForm NewForm(string settingsFile)
+        public static string ExifPhoto = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "exif.jpg");
+
+        public static TestForm NewForm(string settingsFile)
         {
             MainForm.SettingsFile = settingsFile;
-            MainForm form = new MainForm();
+            TestForm form = new TestForm();
             form.Show();
             return form;
+        }
+
+        //ダイアログが開いたら操作してボタンを押す
+        public static void Answer(Form dialog, System.Action<Form> action, string button)
+        {
+            System.EventHandler shown = null;
+            shown = (sender, e) =>
+            {
+                dialog.Shown -= shown;
+                action(dialog);
+                Find<Button>(dialog, button).PerformClick();
+            };
+            dialog.Shown += shown;
+        }
+
+        public static T Find<T>(Control parent, string text) where T : Control
+        {
+            foreach (Control control in parent.Controls)
+            {
+                T found = (control is T && control.Text == text) ? (T)control : Find<T>(control, text);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         public static ListView List(MainForm form)
