@@ -41,6 +41,67 @@ namespace PhotoInfo
             }
         }
 
+        //画像のキャッシュ(最後に使った指定数の画像を保持)
+        public class ImageCache
+        {
+            private int size;
+            private bool thumbnail;
+            private List<string> paths = new List<string>();
+            private List<Image> images = new List<Image>();
+
+            public ImageCache(int size, bool thumbnail)
+            {
+                this.size = size;
+                this.thumbnail = thumbnail;
+            }
+
+            public Image Get(string path)
+            {
+                int index = paths.IndexOf(path);
+                Image image = (index >= 0) ? images[index] : Load(path);
+                Remove(path);
+                paths.Add(path);
+                images.Add(image);
+                if (paths.Count > size)
+                {
+                    paths.RemoveAt(0);
+                    images.RemoveAt(0);
+                }
+                return image;
+            }
+
+            public void Remove(string path)
+            {
+                int index = paths.IndexOf(path);
+                if (index >= 0)
+                {
+                    paths.RemoveAt(index);
+                    images.RemoveAt(index);
+                }
+            }
+
+            //ファイルを開いたままにしないよう、複製した画像を返す
+            private Image Load(string path)
+            {
+                try
+                {
+                    using (Image image = Image.FromFile(path))
+                    {
+                        if (!thumbnail)
+                        {
+                            return new Bitmap(image);
+                        }
+                        double scale = Math.Min(96.0 / image.Width, 96.0 / image.Height);
+                        return new Bitmap(image, Math.Max(1, (int)(image.Width * scale)), Math.Max(1, (int)(image.Height * scale)));
+                    }
+                }
+                catch (OutOfMemoryException)
+                {
+                    return null;
+                }
+            }
+        }
+
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.SplitContainer splitContainer;
         private System.Windows.Forms.ListView listView;
@@ -76,6 +137,10 @@ namespace PhotoInfo
         public ConfigForm configForm = new ConfigForm();
         public ProgressForm progressForm = new ProgressForm();
         private ListViewItemComparer comparer;
+        private ImageCache mainCache;
+        private ImageCache thumbnailCache;
+        private PictureBox[] thumbnails;
+        private int thumbnailsBefore;
 
         protected override void Dispose(bool disposing)
         {
@@ -124,6 +189,7 @@ namespace PhotoInfo
             listView.UseCompatibleStateImageBehavior = false;
             listView.View = System.Windows.Forms.View.Details;
             listView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(listView_ColumnClick);
+            listView.SelectedIndexChanged += new System.EventHandler(listView_SelectedIndexChanged);
             // 
             // pictureBox
             // 
@@ -155,6 +221,7 @@ namespace PhotoInfo
             Name = "MainForm";
             Text = "PhotoInfo";
             KeyDown += new System.Windows.Forms.KeyEventHandler(MainForm_KeyDown);
+            FormClosed += new System.Windows.Forms.FormClosedEventHandler(MainForm_FormClosed);
             splitContainer.Panel1.ResumeLayout(false);
             splitContainer.Panel2.ResumeLayout(false);
             splitContainer.ResumeLayout(false);
@@ -189,12 +256,77 @@ namespace PhotoInfo
             ck = new CommandItem[] {
                 new CommandItem("フォルダを開く", Keys.O, openFolderItem_Click),
                 new CommandItem("表示する列の選択", Keys.L, columnSelectionItem_Click),
-                new CommandItem("設定", Keys.S, null),
+                new CommandItem("設定", Keys.S, configItem_Click),
                 new CommandItem("移動先の登録", Keys.M, null),
                 new CommandItem("コピー先の登録", Keys.C, null)
             };
+            LoadSettings();
             UpdateColumns();
             UpdateMenu();
+
+            //キャッシュとサムネイル(起動時の設定で作成)
+            mainCache = new ImageCache(configForm.SavedMainCacheCount, false);
+            thumbnailCache = new ImageCache(configForm.SavedThumbnailCacheCount, true);
+            thumbnailsBefore = configForm.SavedThumbnailsBefore;
+            thumbnails = new PictureBox[thumbnailsBefore + configForm.SavedThumbnailsAfter];
+            for (int i = 0; i < thumbnails.Length; i++)
+            {
+                thumbnails[i] = new PictureBox();
+                thumbnails[i].ContextMenuStrip = contextMenu;
+                thumbnails[i].Size = new System.Drawing.Size(96, 96);
+                thumbnails[i].SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+                thumbnailPanel.Controls.Add(thumbnails[i]);
+            }
+        }
+
+        //設定ファイルを読み込む
+        private void LoadSettings()
+        {
+            if (!File.Exists(SettingsFile))
+            {
+                return;
+            }
+            foreach (string line in File.ReadAllLines(SettingsFile))
+            {
+                string[] fields = line.Split(new char[] { '\t' }, 3);
+                switch (fields[0])
+                {
+                    case "ThumbnailsBefore":
+                        configForm.SavedThumbnailsBefore = int.Parse(fields[1]);
+                        break;
+                    case "ThumbnailsAfter":
+                        configForm.SavedThumbnailsAfter = int.Parse(fields[1]);
+                        break;
+                    case "MainCacheCount":
+                        configForm.SavedMainCacheCount = int.Parse(fields[1]);
+                        break;
+                    case "ThumbnailCacheCount":
+                        configForm.SavedThumbnailCacheCount = int.Parse(fields[1]);
+                        break;
+                    case "IncludeSubFolders":
+                        configForm.SavedIncludeSubFolders = bool.Parse(fields[1]);
+                        break;
+                    case "Column":
+                        bt[int.Parse(fields[1])].nh = bool.Parse(fields[2]);
+                        break;
+                }
+            }
+        }
+
+        //設定ファイルに書き込む
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            List<string> lines = new List<string>();
+            lines.Add("ThumbnailsBefore\t" + configForm.SavedThumbnailsBefore);
+            lines.Add("ThumbnailsAfter\t" + configForm.SavedThumbnailsAfter);
+            lines.Add("MainCacheCount\t" + configForm.SavedMainCacheCount);
+            lines.Add("ThumbnailCacheCount\t" + configForm.SavedThumbnailCacheCount);
+            lines.Add("IncludeSubFolders\t" + configForm.SavedIncludeSubFolders);
+            for (int i = 0; i < bt.Length; i++)
+            {
+                lines.Add("Column\t" + i + "\t" + bt[i].nh);
+            }
+            File.WriteAllLines(SettingsFile, lines.ToArray());
         }
 
         //キーの表示名("A", "1"など)
@@ -325,6 +457,34 @@ namespace PhotoInfo
             }
         }
 
+        private void configItem_Click(object sender, EventArgs e)
+        {
+            configForm.ShowDialog(this);
+        }
+
+        //項目の画像ファイルのパス
+        private static string PhotoPath(ListViewItem item)
+        {
+            string[] values = (string[])item.Tag;
+            return Path.Combine(values[2], values[1]);
+        }
+
+        //選択された画像と、その前後のサムネイルを表示
+        private void listView_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (listView.SelectedItems.Count == 0)
+            {
+                return;
+            }
+            int index = listView.SelectedItems[0].Index;
+            pictureBox.Image = mainCache.Get(PhotoPath(listView.Items[index]));
+            for (int i = 0; i < thumbnails.Length; i++)
+            {
+                int n = index - thumbnailsBefore + i + ((i >= thumbnailsBefore) ? 1 : 0);
+                thumbnails[i].Image = (n >= 0 && n < listView.Items.Count) ? thumbnailCache.Get(PhotoPath(listView.Items[n])) : null;
+            }
+        }
+
         //フォルダの画像ファイルを読み込む
         public void OpenFolder(string folder)
         {
@@ -408,13 +568,12 @@ namespace PhotoInfo
             ShowProgress(2, items.Count);
             for (int i = 0; i < items.Count; i++)
             {
-                string[] values = (string[])items[i].Tag;
-                string path = Path.Combine(values[2], values[1]);
+                string path = PhotoPath(items[i]);
                 if (StepProgress(i, path))
                 {
                     break;
                 }
-                ReadImageValues(path, values);
+                ReadImageValues(path, (string[])items[i].Tag);
                 SetSubItems(items[i]);
             }
             progressForm.Hide();
