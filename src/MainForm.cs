@@ -32,6 +32,8 @@ namespace PhotoInfo
             public string Text;
             public Keys nq;
             public EventHandler Run;
+            public string Folder;
+            public bool Copy;
 
             public CommandItem(string text, Keys key, EventHandler run)
             {
@@ -135,6 +137,7 @@ namespace PhotoInfo
         public static string SettingsFile = Path.Combine(Application.StartupPath, "PhotoInfo.ini");
         public ColumnSelectionForm columnSelectionForm = new ColumnSelectionForm();
         public ConfigForm configForm = new ConfigForm();
+        public KeyAssignForm keyAssignForm = new KeyAssignForm();
         public ProgressForm progressForm = new ProgressForm();
         private ListViewItemComparer comparer;
         private ImageCache mainCache;
@@ -234,6 +237,7 @@ namespace PhotoInfo
             InitializeComponent();
             columnSelectionForm.Settings = this;
             configForm.Settings = this;
+            keyAssignForm.Settings = this;
             progressForm.Settings = this;
             //設定の初期値はダイアログの値
             configForm.SavedThumbnailsBefore = (int)configForm.ThumbnailsBefore.Value;
@@ -257,8 +261,8 @@ namespace PhotoInfo
                 new CommandItem("フォルダを開く", Keys.O, openFolderItem_Click),
                 new CommandItem("表示する列の選択", Keys.L, columnSelectionItem_Click),
                 new CommandItem("設定", Keys.S, configItem_Click),
-                new CommandItem("移動先の登録", Keys.M, null),
-                new CommandItem("コピー先の登録", Keys.C, null)
+                new CommandItem("移動先の登録", Keys.M, moveItem_Click),
+                new CommandItem("コピー先の登録", Keys.C, copyItem_Click)
             };
             LoadSettings();
             UpdateColumns();
@@ -309,6 +313,10 @@ namespace PhotoInfo
                     case "Column":
                         bt[int.Parse(fields[1])].nh = bool.Parse(fields[2]);
                         break;
+                    case "Move":
+                    case "Copy":
+                        AddTransferItem(fields[0] == "Copy", fields[2], (Keys)Enum.Parse(typeof(Keys), fields[1]));
+                        break;
                 }
             }
         }
@@ -325,6 +333,10 @@ namespace PhotoInfo
             for (int i = 0; i < bt.Length; i++)
             {
                 lines.Add("Column\t" + i + "\t" + bt[i].nh);
+            }
+            foreach (CommandItem item in cj)
+            {
+                lines.Add((item.Copy ? "Copy" : "Move") + "\t" + item.nq + "\t" + item.Folder);
             }
             File.WriteAllLines(SettingsFile, lines.ToArray());
         }
@@ -365,7 +377,7 @@ namespace PhotoInfo
         private void menuItem_Click(object sender, EventArgs e)
         {
             CommandItem item = (CommandItem)((ToolStripItem)sender).Tag;
-            item.Run(this, e);
+            item.Run(item, e);
         }
 
         //右クリック項目のキーが押されたらその項目を実行
@@ -382,7 +394,7 @@ namespace PhotoInfo
                 if (item.nq == e.KeyCode)
                 {
                     e.SuppressKeyPress = true;
-                    item.Run(this, e);
+                    item.Run(item, e);
                     return;
                 }
             }
@@ -440,6 +452,13 @@ namespace PhotoInfo
             progressForm.Show(this);
         }
 
+        //進捗ダイアログを閉じて一覧にフォーカスを戻す
+        private void HideProgress()
+        {
+            progressForm.Hide();
+            listView.Focus();
+        }
+
         //進捗を表示し、中止されたかを返す
         private bool StepProgress(int index, string file)
         {
@@ -460,6 +479,77 @@ namespace PhotoInfo
         private void configItem_Click(object sender, EventArgs e)
         {
             configForm.ShowDialog(this);
+        }
+
+        private void moveItem_Click(object sender, EventArgs e)
+        {
+            RegisterFolder(false);
+        }
+
+        private void copyItem_Click(object sender, EventArgs e)
+        {
+            RegisterFolder(true);
+        }
+
+        //移動先・コピー先のフォルダとキーを登録
+        private void RegisterFolder(bool copy)
+        {
+            if (folderBrowserDialog.ShowDialog(this) != DialogResult.OK)
+            {
+                return;
+            }
+            keyAssignForm.Location = Cursor.Position;
+            if (keyAssignForm.ShowDialog(this) == DialogResult.OK)
+            {
+                AddTransferItem(copy, folderBrowserDialog.SelectedPath, keyAssignForm.SelectedKey);
+                UpdateMenu();
+            }
+        }
+
+        private void AddTransferItem(bool copy, string folder, Keys key)
+        {
+            CommandItem item = new CommandItem((copy ? "コピー: " : "移動: ") + folder, key, transferItem_Click);
+            item.Folder = folder;
+            item.Copy = copy;
+            cj.Add(item);
+        }
+
+        //選択された画像を項目のフォルダに移動またはコピー
+        private void transferItem_Click(object sender, EventArgs e)
+        {
+            CommandItem target = (CommandItem)sender;
+            List<ListViewItem> items = new List<ListViewItem>();
+            foreach (ListViewItem item in listView.SelectedItems)
+            {
+                items.Add(item);
+            }
+            ShowProgress(target.Copy ? 4 : 3, items.Count);
+            for (int i = 0; i < items.Count; i++)
+            {
+                string path = PhotoPath(items[i]);
+                if (StepProgress(i, path))
+                {
+                    break;
+                }
+                string destination = Path.Combine(target.Folder, Path.GetFileName(path));
+                if (File.Exists(destination))
+                {
+                    //同じ名前のファイルがあればそのまま
+                    continue;
+                }
+                if (target.Copy)
+                {
+                    File.Copy(path, destination);
+                }
+                else
+                {
+                    File.Move(path, destination);
+                    listView.Items.Remove(items[i]);
+                    mainCache.Remove(path);
+                    thumbnailCache.Remove(path);
+                }
+            }
+            HideProgress();
         }
 
         //項目の画像ファイルのパス
@@ -494,7 +584,7 @@ namespace PhotoInfo
             List<string> files = DirectoryScanner.GetFiles(folder, configForm.SavedIncludeSubFolders);
             if (files == null)
             {
-                progressForm.Hide();
+                HideProgress();
                 return;
             }
             //ファイル情報の取得
@@ -518,7 +608,7 @@ namespace PhotoInfo
                 SetSubItems(item);
                 items.Add(item);
             }
-            progressForm.Hide();
+            HideProgress();
             listView.Items.Clear();
             listView.Items.AddRange(items.ToArray());
             if (!progressForm.Cancelled)
@@ -576,7 +666,7 @@ namespace PhotoInfo
                 ReadImageValues(path, (string[])items[i].Tag);
                 SetSubItems(items[i]);
             }
-            progressForm.Hide();
+            HideProgress();
         }
 
         //画像情報(幅～回転)を取得
