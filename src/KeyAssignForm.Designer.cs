@@ -45,7 +45,9 @@ namespace PhotoInfo
                         candidateKeys.Add(this.Settings.cc[i]);
                     }
                 }
-                keyComboBox.SelectedIndex = 0;
+                //空いているキーがなければ選べない
+                keyComboBox.SelectedIndex = (candidateKeys.Count > 0) ? 0 : -1;
+                okButton.Enabled = (candidateKeys.Count > 0);
             }
         }
 

@@ -68,6 +68,15 @@ namespace PhotoInfo.Tests
             Assert.Empty(offered.Intersect(new[] { "X", "O", "L", "S", "M", "C" }));
             Assert.Contains("1", offered);
             form.Dispose();
+
+            //空いているキーがなくても開け、OKは押せない
+            File.WriteAllLines(MainForm.SettingsFile, form.cc.Except(form.ck.Select(item => item.nq)).Select(key => "Copy\t" + key + "\t" + TestData.NewFolder()));
+            form = TestData.NewForm(MainForm.SettingsFile);
+            Assert.Equal(36 - 5, form.cj.Count);
+            form.keyAssignForm.Show();
+            Assert.False(TestData.Find<Button>(form.keyAssignForm, "OK").Enabled);
+            form.keyAssignForm.Hide();
+            form.Dispose();
         }
     }
 }
