@@ -22,7 +22,7 @@ namespace PhotoInfo
         private System.Windows.Forms.CheckBox orientationCheckBox;
         private System.Windows.Forms.GroupBox fileInfoGroupBox;
 
-        public MainForm Settings = null;
+        public MainForm MainForm = null;
         public bool Accepted = false;
 
         protected override void Dispose(bool disposing)
@@ -276,37 +276,37 @@ namespace PhotoInfo
         {
             if (this.Visible)
             {
-                folderCheckBox.Checked = Settings.bt[2].nh;
-                fileSizeCheckBox.Checked = Settings.bt[3].nh;
-                modifiedCheckBox.Checked = Settings.bt[4].nh;
-                widthCheckBox.Checked = Settings.bt[5].nh;
-                heightCheckBox.Checked = Settings.bt[6].nh;
-                pixelCountCheckBox.Checked = Settings.bt[7].nh;
-                takenDateCheckBox.Checked = Settings.bt[8].nh;
-                makerCheckBox.Checked = Settings.bt[9].nh;
-                modelCheckBox.Checked = Settings.bt[10].nh;
-                shutterSpeedCheckBox.Checked = Settings.bt[11].nh;
-                isoCheckBox.Checked = Settings.bt[12].nh;
-                orientationCheckBox.Checked = Settings.bt[13].nh;
-                rotationCheckBox.Checked = Settings.bt[14].nh;
+                folderCheckBox.Checked = MainForm.bt[2].nh;
+                fileSizeCheckBox.Checked = MainForm.bt[3].nh;
+                modifiedCheckBox.Checked = MainForm.bt[4].nh;
+                widthCheckBox.Checked = MainForm.bt[5].nh;
+                heightCheckBox.Checked = MainForm.bt[6].nh;
+                pixelCountCheckBox.Checked = MainForm.bt[7].nh;
+                takenDateCheckBox.Checked = MainForm.bt[8].nh;
+                makerCheckBox.Checked = MainForm.bt[9].nh;
+                modelCheckBox.Checked = MainForm.bt[10].nh;
+                shutterSpeedCheckBox.Checked = MainForm.bt[11].nh;
+                isoCheckBox.Checked = MainForm.bt[12].nh;
+                orientationCheckBox.Checked = MainForm.bt[13].nh;
+                rotationCheckBox.Checked = MainForm.bt[14].nh;
             }
         }
 
         private void okButton_Click(object sender, System.EventArgs e)
         {
-            Settings.bt[2].nh = folderCheckBox.Checked;
-            Settings.bt[3].nh = fileSizeCheckBox.Checked;
-            Settings.bt[4].nh = modifiedCheckBox.Checked;
-            Settings.bt[5].nh = widthCheckBox.Checked;
-            Settings.bt[6].nh = heightCheckBox.Checked;
-            Settings.bt[7].nh = pixelCountCheckBox.Checked;
-            Settings.bt[8].nh = takenDateCheckBox.Checked;
-            Settings.bt[9].nh = makerCheckBox.Checked;
-            Settings.bt[10].nh = modelCheckBox.Checked;
-            Settings.bt[11].nh = shutterSpeedCheckBox.Checked;
-            Settings.bt[12].nh = isoCheckBox.Checked;
-            Settings.bt[13].nh = orientationCheckBox.Checked;
-            Settings.bt[14].nh = rotationCheckBox.Checked;
+            MainForm.bt[2].nh = folderCheckBox.Checked;
+            MainForm.bt[3].nh = fileSizeCheckBox.Checked;
+            MainForm.bt[4].nh = modifiedCheckBox.Checked;
+            MainForm.bt[5].nh = widthCheckBox.Checked;
+            MainForm.bt[6].nh = heightCheckBox.Checked;
+            MainForm.bt[7].nh = pixelCountCheckBox.Checked;
+            MainForm.bt[8].nh = takenDateCheckBox.Checked;
+            MainForm.bt[9].nh = makerCheckBox.Checked;
+            MainForm.bt[10].nh = modelCheckBox.Checked;
+            MainForm.bt[11].nh = shutterSpeedCheckBox.Checked;
+            MainForm.bt[12].nh = isoCheckBox.Checked;
+            MainForm.bt[13].nh = orientationCheckBox.Checked;
+            MainForm.bt[14].nh = rotationCheckBox.Checked;
 
             //フォームを閉じる
             Accepted = true;

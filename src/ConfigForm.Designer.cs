@@ -17,7 +17,7 @@ namespace PhotoInfo
         public System.Windows.Forms.CheckBox IncludeSubFolders;
         private System.Windows.Forms.GroupBox restartGroupBox;
 
-        public MainForm Settings = null;
+        public MainForm MainForm = null;
         public int SavedThumbnailsBefore;
         public int SavedThumbnailsAfter;
         public int SavedMainCacheCount;

@@ -6,7 +6,7 @@ namespace PhotoInfo
 {
     public class KeyAssignForm : System.Windows.Forms.Form
     {
-        public MainForm Settings = null;
+        public MainForm MainForm = null;
         public Keys SelectedKey;
         private List<Keys> candidateKeys;
 
@@ -21,18 +21,18 @@ namespace PhotoInfo
             if (this.Visible)
             {
                 //既に登録されているキーがフォーム右クリック項目の中にあればリストから除外する
-                bool[] used = new bool[this.Settings.cc.Length];
+                bool[] used = new bool[this.MainForm.cc.Length];
                 for (int i = 0; (i < used.Length); i += 1)
                 {
                     used[i] = false;
                 }
-                for (int i = 0; (i < this.Settings.cj.Count); i += 1)
+                for (int i = 0; (i < this.MainForm.cj.Count); i += 1)
                 {
-                    used[Array.IndexOf(this.Settings.cc, this.Settings.cj[i].nq)] = true;
+                    used[Array.IndexOf(this.MainForm.cc, this.MainForm.cj[i].nq)] = true;
                 }
-                for (int i = 0; (i < this.Settings.ck.Length); i += 1)
+                for (int i = 0; (i < this.MainForm.ck.Length); i += 1)
                 {
-                    used[Array.IndexOf(this.Settings.cc, this.Settings.ck[i].nq)] = true;
+                    used[Array.IndexOf(this.MainForm.cc, this.MainForm.ck[i].nq)] = true;
                 }
                 //コンボボックスにリストを設定
                 keyComboBox.Items.Clear();
@@ -41,8 +41,8 @@ namespace PhotoInfo
                 {
                     if (!used[i])
                     {
-                        keyComboBox.Items.Add(this.Settings.fq(this.Settings.cc[i]));
-                        candidateKeys.Add(this.Settings.cc[i]);
+                        keyComboBox.Items.Add(this.MainForm.fq(this.MainForm.cc[i]));
+                        candidateKeys.Add(this.MainForm.cc[i]);
                     }
                 }
                 //空いているキーがなければ選べない

@@ -235,10 +235,10 @@ namespace PhotoInfo
         public MainForm()
         {
             InitializeComponent();
-            columnSelectionForm.Settings = this;
-            configForm.Settings = this;
-            keyAssignForm.Settings = this;
-            progressForm.Settings = this;
+            columnSelectionForm.MainForm = this;
+            configForm.MainForm = this;
+            keyAssignForm.MainForm = this;
+            progressForm.MainForm = this;
             //設定の初期値はダイアログの値
             configForm.SavedThumbnailsBefore = (int)configForm.ThumbnailsBefore.Value;
             configForm.SavedThumbnailsAfter = (int)configForm.ThumbnailsAfter.Value;

@@ -9,7 +9,7 @@ namespace PhotoInfo
         public System.Windows.Forms.Label statusLabel;
         public System.Windows.Forms.ProgressBar progressBar;
 
-        public MainForm Settings = null;
+        public MainForm MainForm = null;
         public int Stage;
         public bool Cancelled = false;
 
@@ -103,8 +103,8 @@ namespace PhotoInfo
                 Cancelled = false;
                 //オーナーフォームの中心に配置
                 Location = new System.Drawing.Point(
-                    (Settings.Size.Width - Size.Width) / 2 + Settings.Location.X,
-                    (Settings.Size.Height - Size.Height) / 2 + Settings.Location.Y);
+                    (MainForm.Size.Width - Size.Width) / 2 + MainForm.Location.X,
+                    (MainForm.Size.Height - Size.Height) / 2 + MainForm.Location.Y);
 
                 statusLabel.Text = "";
                 if (Stage == 0)
