@@ -22,22 +22,22 @@ namespace PhotoInfo
             {
                 //既に登録されているキーがフォーム右クリック項目の中にあればリストから除外する
                 bool[] used = new bool[this.MainForm.cc.Length];
-                for (int i = 0; (i < used.Length); i += 1)
+                for (int i = 0; i < used.Length; i++)
                 {
                     used[i] = false;
                 }
-                for (int i = 0; (i < this.MainForm.cj.Count); i += 1)
+                for (int i = 0; i < this.MainForm.cj.Count; i++)
                 {
                     used[Array.IndexOf(this.MainForm.cc, this.MainForm.cj[i].nq)] = true;
                 }
-                for (int i = 0; (i < this.MainForm.ck.Length); i += 1)
+                for (int i = 0; i < this.MainForm.ck.Length; i++)
                 {
                     used[Array.IndexOf(this.MainForm.cc, this.MainForm.ck[i].nq)] = true;
                 }
                 //コンボボックスにリストを設定
                 keyComboBox.Items.Clear();
                 candidateKeys = new List<Keys>();
-                for (int i = 0; (i < used.Length); i += 1)
+                for (int i = 0; i < used.Length; i++)
                 {
                     if (!used[i])
                     {

@@ -141,7 +141,7 @@ namespace PhotoInfo
 							numeratorX = int.Parse(textX.Substring(0, slashX));
 							denominatorX = int.Parse(textX.Substring(slashX + 1));
 						}
-						valueX= (double)numeratorX / (double)denominatorX;
+						valueX = (double)numeratorX / denominatorX;
 					}
 					catch
 					{
@@ -162,7 +162,7 @@ namespace PhotoInfo
 							numeratorY = int.Parse(textY.Substring(0, slashY));
 							denominatorY = int.Parse(textY.Substring(slashY + 1));
 						}
-						valueY = (double)numeratorY / (double)denominatorY;
+						valueY = (double)numeratorY / denominatorY;
 					}
 					catch
 					{
